@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Values are 0, 1 and 2 in declaration order, so reordering changes their numbers.
+/// </summary>
+public enum LevelType
+{
+    City, Jungle, Dungeon
+}
