@@ -59,6 +59,7 @@ public class FIshCenterScript : MonoBehaviour {
 	
 	public void StartSwim(){
 		currentSpeed = Random.Range(minFishSpeed, maxFishSpeed);
+		StartCoroutine(SwimCoroutine());
 		if(myEngine != null){
 			myEngine.Speed = 0.06f;
 		}

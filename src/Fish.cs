@@ -41,6 +41,9 @@ public class Fish : MonoBehaviour {
 	}
 	
 	public void SetFishType(int newFishType){
+		fishType = newFishType;
+		myfishPath = "new_art/fishes/" + newFishType + "/";
+		ResetFishColor();
 	}
 	
 	public void ResetFishColor(){

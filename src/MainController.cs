@@ -48,9 +48,9 @@ public class MainController : MonoBehaviour
 
     void Start()
     {
-        if (!PlayerPrefs.HasKey("ChoosedBackground"))
+        if (!PlayerPrefs.HasKey("BCK"))
         {
-            PlayerPrefs.SetInt("ChoosedBackground", 0);
+            PlayerPrefs.SetInt("BCK", 0);
         }
         // Background 0 is always marked unlocked, so the default choice never needs an ad.
         UnlockBack(0);
