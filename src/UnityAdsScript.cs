@@ -24,9 +24,11 @@ public class UnityAdsScript : MonoBehaviour {
         {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
+                onVideoShow?.Invoke();
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
+                onVideoSkiped?.Invoke();
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
