@@ -123,15 +123,16 @@ public static class Program
         foreach (var o in Player.Objects.Where(o => o.activeSelf))
         {
             var engine = o.GetComponent<AirplaneScript>();
+            var text = o.GetComponent<Text>();
             var image = o.GetComponent<Image>();
             var renderer = o.GetComponent<SpriteRenderer>();
             if (engine != null)
             {
                 Console.WriteLine($"{o.name}: speed {engine.Speed:0.00} at {o.transform.localPosition}");
             }
-            else if (o.GetComponent<Text>() != null)
+            else if (text != null)
             {
-                Console.WriteLine($"{o.name}: {o.GetComponent<Text>().text}");
+                Console.WriteLine($"{o.name}: {text.text}");
             }
             else if (image != null || renderer != null)
             {
