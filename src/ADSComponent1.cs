@@ -41,6 +41,13 @@ public class ADSComponent1 : MonoBehaviour
         RequestInterstitial();
     }
 
+    private void OnDestroy()
+    {
+        // The native ads outlive the scene; drop them before the next scene's component requests its own.
+        bannerView.Destroy();
+        interstitial.Destroy();
+    }
+
     public void PressForInterstitial()
     {
         // When nothing is loaded yet, the press is ignored.

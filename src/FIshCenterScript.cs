@@ -36,7 +36,7 @@ public class FIshCenterScript : MonoBehaviour {
 	{		 
 		myEngine.Speed = 0.09f;
 		tapSound.Play();		
-		onFishTap();
+		onFishTap?.Invoke();
 	}
 
 	void Fish_onBorderEnter ()	{

@@ -177,7 +177,7 @@ namespace UnityEngine
             foreach (var o in Objects)
             {
                 o.destroyed = true;
-                o.components.ForEach(c => c.destroyed = true);
+                o.components.ForEach(c => { c.destroyed = true; Call(c, "OnDestroy"); });
             }
             Objects.Clear();
             waiting.Clear();

@@ -52,12 +52,14 @@ public class PlayTests : SceneTest
     {
         PlayerPrefs.SetFloat("Sound", 0);
         Load(1);
+        Program.Run("tap 1");
         Program.Run("tap 0");
         var sound = Center(0).GetComponent<AudioSource>();
         Assert.Equal("1", Main.scoresText.text);
         Assert.Equal(0.09f, Speeds[0]);
         Assert.True(sound.isPlaying);
         Assert.Equal(0f, sound.volume);
+        Assert.Equal(0, Printed("Error"));
     }
 
     [Fact]
